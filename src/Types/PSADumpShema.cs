@@ -856,7 +856,7 @@ namespace psadumpschema
 		/// </summary>
 		protected void writeToStream(Stream stream, object objectToWrite, ref long cidSize, string startcidPath)
 		{
-			XmlTextWriter xmlwriter = new XmlTextWriter(stream, Encoding.UTF8);
+			XmlTextWriter xmlwriter = new XmlTextWriter(stream, System.Text.Encoding.UTF8);
 			xmlwriter.WriteStartDocument();
 			xmlwriter.WriteStartElement("migration-dump");
 
