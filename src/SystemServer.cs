@@ -66,7 +66,7 @@ namespace psadumpschema
         [PSAXmlElement("system-ip")]
             public SystemIp[] systemIp;
 
-        [PSAXmlElement()]
+        [PSAXmlElement("default-ip")]
             public Types.CIpAddress defaultIp;
 
         [PSAXmlElement()]

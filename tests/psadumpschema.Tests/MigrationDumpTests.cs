@@ -78,6 +78,10 @@ namespace psadumpschema.Tests
             Assert.Equal("100", (string)file.Attribute("size"));
             Assert.Equal("f100.tgz", file.Value);
 
+            dump.server = new Server { properties = new ServerProperties { defaultIp = new CIpAddress(System.Net.IPAddress.Loopback) } };
+            long ignored = 0;
+            Assert.Equal("127.0.0.1", (string)Write(dump, ref ignored, null).Element("server").Element("properties").Element("default-ip"));
+
             long total = 0;
             MemoryStream second = new MemoryStream();
             dump.SerializeToStream(second, ref total);
