@@ -1723,21 +1723,21 @@ namespace psadumpschema
     }
 
     /// <summary>
-    /// Opens a conversion descriptor; the handle comes back as a uint, and convertIconv treats
-    /// uint.MaxValue as failure.
+    /// Opens a conversion descriptor; the handle comes back as a pointer-sized IntPtr, and
+    /// convertIconv treats -1 as failure.
     /// </summary>
     [System.Runtime.InteropServices.DllImport(ICONV, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
-    public static extern uint libiconv_open(string toCode,string fromCode);
+    public static extern IntPtr libiconv_open(string toCode,string fromCode);
     [System.Runtime.InteropServices.DllImport(ICONV, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
-    public static extern uint libiconv_close(uint cd);
+    public static extern int libiconv_close(IntPtr cd);
     /// <summary>
     /// Converts from the input pointer to the output pointer, advancing both and decrementing both
     /// counters by what was consumed and produced.
     /// </summary>
     [System.Runtime.InteropServices.DllImport(ICONV, CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
-    public static extern uint libiconv(uint cd
-	    ,ref IntPtr inbuf, ref uint inbytesleft
-	    ,ref IntPtr outbuf, ref uint outbytesleft);
+    public static extern UIntPtr libiconv(IntPtr cd
+	    ,ref IntPtr inbuf, ref UIntPtr inbytesleft
+	    ,ref IntPtr outbuf, ref UIntPtr outbytesleft);
     
     /// <summary>
     /// Transliterates text to ASCII through libiconv: the UTF-8 bytes are copied into unmanaged
@@ -1763,10 +1763,10 @@ namespace psadumpschema
         {
 	        // Targets ASCII with the //TRANSLIT suffix, which asks iconv for approximations of
 	        // characters outside ASCII.
-	        uint cd = libiconv_open("ASCII//TRANSLIT","UTF-8");
+	        IntPtr cd = libiconv_open("ASCII//TRANSLIT","UTF-8");
 	        // A failed open throws ApplicationException, after which the finally blocks still free
 	        // both buffers.
-	        if (cd==uint.MaxValue)
+	        if (cd==new IntPtr(-1))
 	        {
             throw new System.ApplicationException("Could not open iconv table!");
 	        }
@@ -1782,14 +1782,17 @@ namespace psadumpschema
 	            IntPtr pout=outbuf;
 	            uint out_left=char_out_size;
 
-	            uint ret=libiconv(cd, ref ptmp, ref in_left, ref pout, ref out_left);
+	            UIntPtr in_size=(UIntPtr)in_left, out_size=(UIntPtr)out_left;
+	            UIntPtr ret=libiconv(cd, ref ptmp, ref in_size, ref pout, ref out_size);
+	            in_left=(uint)in_size;
+	            out_left=(uint)out_size;
 	            // Copies exactly the bytes written this pass, char_out_size minus the space left.
 	            res+=System.Runtime.InteropServices.Marshal.PtrToStringAnsi(
                     outbuf,
                     System.Convert.ToInt32(char_out_size-out_left)); 
 	            // The all-ones return marks a conversion error; a question mark is appended in
 	            // place of the failing input and one byte is dropped from the count.
-	            if (ret==uint.MaxValue)
+	            if (ret==UIntPtr.MaxValue)
 	            {
 	              res+='?';
 	              // Only the count shrinks here; ptmp is not advanced, and the skip takes effect
