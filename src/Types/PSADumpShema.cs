@@ -1001,9 +1001,13 @@ namespace psadumpschema
 						// Relative-path case: when a Cid's path field starts with startcidPath
 						// (compared ignoring case), the prefix is cut and one leading separator
 						// removed. Example: startcidPath C:\dump and path C:\dump\vhosts\a.zip
-						// give vhosts\a.zip. A path equal to the prefix gives an empty attribute.
+						// give vhosts\a.zip. A path equal to the prefix gives an empty attribute; a path
+						// that goes on past the prefix without a separator, e.g. C:\dump2\a.zip, stays whole.
 						if(cidObject != null && !string.IsNullOrEmpty(startcidPath) && fi.fieldInfo.Name=="path" &&
-								value.ToString().StartsWith(startcidPath, StringComparison.OrdinalIgnoreCase))
+								value.ToString().StartsWith(startcidPath, StringComparison.OrdinalIgnoreCase) &&
+								(value.ToString().Length == startcidPath.Length || startcidPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ||
+								 startcidPath.EndsWith(Path.AltDirectorySeparatorChar.ToString()) ||
+								 value.ToString()[startcidPath.Length] == Path.DirectorySeparatorChar || value.ToString()[startcidPath.Length] == Path.AltDirectorySeparatorChar))
 						{
 							string newValue = value.ToString().Substring(startcidPath.Length);
 							if(newValue.Length > 0)
