@@ -1005,8 +1005,7 @@ namespace psadumpschema
 						// that goes on past the prefix without a separator, e.g. C:\dump2\a.zip, stays whole.
 						if(cidObject != null && !string.IsNullOrEmpty(startcidPath) && fi.fieldInfo.Name=="path" &&
 								value.ToString().StartsWith(startcidPath, StringComparison.OrdinalIgnoreCase) &&
-								(value.ToString().Length == startcidPath.Length || startcidPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ||
-								 startcidPath.EndsWith(Path.AltDirectorySeparatorChar.ToString()) ||
+								(value.ToString().Length == startcidPath.Length || Path.EndsInDirectorySeparator(startcidPath) ||
 								 value.ToString()[startcidPath.Length] == Path.DirectorySeparatorChar || value.ToString()[startcidPath.Length] == Path.AltDirectorySeparatorChar))
 						{
 							string newValue = value.ToString().Substring(startcidPath.Length);
