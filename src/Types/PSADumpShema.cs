@@ -961,8 +961,7 @@ namespace psadumpschema
 			if(!m_typeFields.TryGetValue(type, out fis))
 			{
 				List<FieldInfoEx> list = new List<FieldInfoEx>();
-				FieldInfo[] fis0 = type.GetFields();
-				foreach(FieldInfo fi in fis0)
+				foreach(FieldInfo fi in type.GetFields())
 				{
 					list.Add(new FieldInfoEx(fi, fi.GetCustomAttributes(typeof(PSAXMLSerialize), true) as PSAXMLSerialize[]));
 				}
@@ -1354,14 +1353,14 @@ namespace psadumpschema
 
 				for(int i=0; i < cid.Length; i ++)
 				{
-					Cid ver_cid = cid[i];
-					if (ver_cid.ContentFile != null)
+					Cid oneCid = cid[i];
+					if (oneCid.ContentFile != null)
 					{
-						if (ver_cid.referrer == null || !ver_cid.referrer.Value)
+						if (oneCid.referrer == null || !oneCid.referrer.Value)
 						{
-							for (int j = 0; j < ver_cid.ContentFile.Length; j++)
+							for (int j = 0; j < oneCid.ContentFile.Length; j++)
 							{
-								ContentFile contentFile = ver_cid.ContentFile[j];
+								ContentFile contentFile = oneCid.ContentFile[j];
 								if (contentFile.size != null)
 								{
 									size += contentFile.size.Value;
