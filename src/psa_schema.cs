@@ -126,8 +126,8 @@ public class SsoBrandingRecord {
         /// </summary>
         private Version patchVersion(Version srcVer, Version ver) {
             const int NONE = -1;
-            int major, minor, Build, Revision, undef=NONE;
-            Revision=Build=minor=major=undef;
+            int major, minor, Build, Revision;
+            Revision=Build=minor=major=NONE;
             if(ver.Major != NONE) major = srcVer.Major;
             if(ver.Minor != NONE) minor = srcVer.Minor;
             if(ver.Build != NONE) Build = srcVer.Build;
@@ -203,7 +203,6 @@ public class ListItemActionEntity: DumpObject {
     /// </summary>
     public ListItemActionEntity(ListItemAction value):base() {
         Value = value;
-        return;
     }
     public ListItemAction Value {
         set { setStrVal(value.ToString()); }
