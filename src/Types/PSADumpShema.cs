@@ -1005,7 +1005,7 @@ namespace psadumpschema
 						if(cidObject != null && !string.IsNullOrEmpty(startcidPath) && fi.fieldInfo.Name=="path" &&
 								value.ToString().StartsWith(startcidPath, StringComparison.OrdinalIgnoreCase) &&
 								(value.ToString().Length == startcidPath.Length || Path.EndsInDirectorySeparator(startcidPath) ||
-								 value.ToString()[startcidPath.Length] == Path.DirectorySeparatorChar || value.ToString()[startcidPath.Length] == Path.AltDirectorySeparatorChar))
+								 Path.EndsInDirectorySeparator(value.ToString().AsSpan(0, startcidPath.Length + 1))))
 						{
 							string newValue = value.ToString().Substring(startcidPath.Length);
 							if(newValue.Length > 0)
